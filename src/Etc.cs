@@ -41,9 +41,9 @@ namespace MathLib
 		/// <returns>Angle in Degree</returns>
 		public static float CheckAngle(float x, float y)
 		{
-			// Atan2 returns minus 180 to 180 degrees; when x is negative the 360 shifts the
-			// result, for example x=-1, y=-1 gives 225.
-			if (x >= 0.0)
+			// Atan2 returns minus 180 to 180 degrees; when y is negative the 360 shifts the
+			// result into 0 to 360, for example x=-1, y=-1 gives 225.
+			if (y >= 0.0)
 				return RadianToDegree( (float) Math.Atan2(y, x));
 			else
 				return 360 + RadianToDegree( (float) Math.Atan2(y, x));

@@ -102,6 +102,8 @@ namespace MathLib
 			planeList[5].B = DiskMatrix.M24 - DiskMatrix.M23;
 			planeList[5].C = DiskMatrix.M34 - DiskMatrix.M33;
 			planeList[5].D = DiskMatrix.M44 - DiskMatrix.M43;
+			planeList[4].Normalize();
+			planeList[5].Normalize();
 		}
 
 		/// <summary>

@@ -37,6 +37,8 @@ public class MathLibTests
 		Assert.Equal(Math.Atan2(2, 1), roll, 5);
 		Assert.Equal(45, Etc.CheckAngle(1, 1), 3);
 		Assert.Equal(225, Etc.CheckAngle(-1, -1), 3);
+		Assert.Equal(135, Etc.CheckAngle(-1, 1), 3);
+		Assert.Equal(315, Etc.CheckAngle(1, -1), 3);
 	}
 
 	[Fact]
@@ -63,6 +65,10 @@ public class MathLibTests
 		Assert.True(topLeft.PointInFrustrum(new Vector3(-2, 2, 0)));
 		Assert.False(topLeft.PointInFrustrum(new Vector3(2, 2, 0)));
 		Assert.False(topLeft.PointInFrustrum(new Vector3(-2, -2, 0)));
+		// 105 units from the eye along its line of sight, 5 past the far plane.
+		Frustrum screen = new Frustrum(Camera(), Eye, 0, 0, 640, 480);
+		Assert.False(screen.SphereInFrustrum(new Vector3(0, -18.593f, 92.961f), 1));
+		Assert.True(screen.SphereInFrustrum(new Vector3(0, -18.593f, 92.961f), 6));
 	}
 
 	[Fact]
