@@ -74,7 +74,7 @@ namespace MathLib
 			// Lese Transformationsmatrizen
 			Matrix ViewMatrix = dev.GetTransform(TransformType.View);
 			Matrix ProjectionMatrix = dev.GetTransform(TransformType.Projection);
-			Matrix DiskMatrix = Matrix.Multiply(ViewMatrix, ProjectionMatrix); // ViewMatrix * Projektionsmatrix = DiskMatrix
+			Matrix ViewProjectionMatrix = Matrix.Multiply(ViewMatrix, ProjectionMatrix); // ViewMatrix * Projektionsmatrix = ViewProjectionMatrix
 			
 			// messe die 4 Punkte auf dem Viewport aus und speichere sie in s1 - s4
 			s1 = new Vector3(x1, y1, 1.0f);
@@ -93,15 +93,15 @@ namespace MathLib
 			planeList[1] = Plane.FromPoints(s4, s2, position);
 			planeList[2] = Plane.FromPoints(s2, s1, position);
 			planeList[3] = Plane.FromPoints(s3, s4, position);
-			// Berechne die Ebenen direkt von der Disk-Matrix
-			planeList[4].A = DiskMatrix.M14 + DiskMatrix.M13;
-			planeList[4].B = DiskMatrix.M24 + DiskMatrix.M23;
-			planeList[4].C = DiskMatrix.M34 + DiskMatrix.M33;
-			planeList[4].D = DiskMatrix.M44 + DiskMatrix.M43;
-			planeList[5].A = DiskMatrix.M14 - DiskMatrix.M13;
-			planeList[5].B = DiskMatrix.M24 - DiskMatrix.M23;
-			planeList[5].C = DiskMatrix.M34 - DiskMatrix.M33;
-			planeList[5].D = DiskMatrix.M44 - DiskMatrix.M43;
+			// Berechne die Ebenen direkt von der ViewProjection-Matrix
+			planeList[4].A = ViewProjectionMatrix.M14 + ViewProjectionMatrix.M13;
+			planeList[4].B = ViewProjectionMatrix.M24 + ViewProjectionMatrix.M23;
+			planeList[4].C = ViewProjectionMatrix.M34 + ViewProjectionMatrix.M33;
+			planeList[4].D = ViewProjectionMatrix.M44 + ViewProjectionMatrix.M43;
+			planeList[5].A = ViewProjectionMatrix.M14 - ViewProjectionMatrix.M13;
+			planeList[5].B = ViewProjectionMatrix.M24 - ViewProjectionMatrix.M23;
+			planeList[5].C = ViewProjectionMatrix.M34 - ViewProjectionMatrix.M33;
+			planeList[5].D = ViewProjectionMatrix.M44 - ViewProjectionMatrix.M43;
 			planeList[4].Normalize();
 			planeList[5].Normalize();
 		}
