@@ -114,8 +114,8 @@ namespace MathLib
 		/// <returns>0 if outside, 1 on intersect or 2 if completely inside.</returns>
 		public int BoxInFrustrum(Vector3 aabbmin, Vector3 aabbmax)
 		{
-			Vector3 vMinimum = new Vector3(), vMaximum = new Vector3();
-			bool PositiveFound = false;
+			Vector3 vPositive = new Vector3(), vNegative = new Vector3();
+			bool IntersectFound = false;
 
 			for (int t=0;t<6;t++)
 			{
@@ -123,45 +123,45 @@ namespace MathLib
 				// one farthest against it.
 				if (planeList[t].A < 0.0)
 				{
-					vMinimum.X = aabbmin.X;
-					vMaximum.X = aabbmax.X;
+					vPositive.X = aabbmin.X;
+					vNegative.X = aabbmax.X;
 				}
 				else
 				{
-					vMinimum.X = aabbmax.X;
-					vMaximum.X = aabbmin.X;
+					vPositive.X = aabbmax.X;
+					vNegative.X = aabbmin.X;
 				}
 				if (planeList[t].B < 0.0)
 				{
-					vMinimum.Y = aabbmin.Y;
-					vMaximum.Y = aabbmax.Y;
+					vPositive.Y = aabbmin.Y;
+					vNegative.Y = aabbmax.Y;
 				}
 				else
 				{
-					vMinimum.Y = aabbmax.Y;
-					vMaximum.Y = aabbmin.Y;
+					vPositive.Y = aabbmax.Y;
+					vNegative.Y = aabbmin.Y;
 				}
 				if (planeList[t].C < 0.0)
 				{
-					vMinimum.Z = aabbmin.Z;
-					vMaximum.Z = aabbmax.Z;
+					vPositive.Z = aabbmin.Z;
+					vNegative.Z = aabbmax.Z;
 				}
 				else
 				{
-					vMinimum.Z = aabbmax.Z;
-					vMaximum.Z = aabbmin.Z;
+					vPositive.Z = aabbmax.Z;
+					vNegative.Z = aabbmin.Z;
 				}
 				// If even the corner farthest along the normal is behind the plane, the whole box
 				// is outside.
-				if (Etc.PlaneDistanceToPoint(planeList[t], vMinimum) < 0.0)
+				if (Etc.PlaneDistanceToPoint(planeList[t], vPositive) < 0.0)
 					return 0;
 				// If the opposite corner is behind, the box crosses this plane, so the result is
 				// at most an intersection.
-				if (Etc.PlaneDistanceToPoint(planeList[t], vMaximum) <= 0.0)
-					PositiveFound = true;
+				if (Etc.PlaneDistanceToPoint(planeList[t], vNegative) <= 0.0)
+					IntersectFound = true;
 			}
 			// There's at least one point outside the frustum!
-			if (PositiveFound == true)
+			if (IntersectFound == true)
 				return 1;
 			else
 				return 2;
